@@ -1,0 +1,148 @@
+using System;
+using System.Globalization;
+using System.IO;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using LR.App;
+using Shell.NET.TouchW;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public class AppFormTests : IDisposable
+{
+    private static readonly DateTime OLD = new DateTime(2001, 2, 3, 4, 5, 6);
+    private string m_dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+
+    public AppFormTests() {
+        Directory.CreateDirectory(Path.Combine(this.m_dir, "sub"));
+    }
+
+    public void Dispose() {
+        Directory.Delete(this.m_dir, true);
+    }
+
+    // Opens the main window as App.Main does, on the given command line.
+    private static AppForm Open(params string[] args) {
+        CmdLineApp app = (CmdLineApp)Activator.CreateInstance(typeof(App), true);
+        LR.Windows.Forms.MsgBox.MSGBOX_TITLE = app.APP_NAME;
+        AppForm form = new AppForm(new AppConfig(args), app);
+        form.Show();
+        return form;
+    }
+
+    private static T Get<T>(object obj, string name) {
+        for (Type type = obj.GetType(); ; type = type.BaseType) {
+            FieldInfo field = type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic);
+            if (field != null) {
+                return (T)field.GetValue(obj);
+            }
+        }
+    }
+
+    private static void Click(AppForm form, params string[] buttons) {
+        foreach (string name in buttons) {
+            // Turns to the button's tab first, as a user does: a hidden button takes no click.
+            Button button = Get<Button>(form, name);
+            Control page = button.Parent;
+            while (!(page is TabPage)) {
+                page = page.Parent;
+            }
+            Get<TabControl>(form, "m_tabHeader").SelectedTab = (TabPage)page;
+            button.PerformClick();
+        }
+    }
+
+    private static string[] Lines(AppForm form) {
+        ListBox list = Get<ListBox>(form, "m_listResults");
+        string[] lines = new string[list.Items.Count];
+        list.Items.CopyTo(lines, 0);
+        return lines;
+    }
+
+    private string Old(string name) {
+        string fname = Path.Combine(this.m_dir, name);
+        File.WriteAllText(fname, name);
+        File.SetLastWriteTime(fname, OLD);
+        return fname;
+    }
+
+    [Fact]
+    public void StartsOnTodayWithTheOptionButtons() {
+        using (AppForm form = Open()) {
+            Assert.Equal(DateTime.Today, Get<DateTimePicker>(form, "m_date").Value.Date);
+            foreach (string name in new string[] { "cmdToday", "cmdYesterday", "cmdTomorrow", "cmdMidnight", "cmdNow" }) {
+                Assert.NotNull(Get<LR.Windows.Forms.Specialized.ActionButton>(form, name).Icon);
+            }
+        }
+    }
+
+    [Fact]
+    public void TouchesMatchingFilesInSubfolders() {
+        string a = Old("a.txt"), b = Old("sub/B.LOG"), c = Old("c.dat"), skip = Old("sub/skip.txt");
+        using (AppForm form = Open(this.m_dir, "*.txt;*.log", "skip.*")) {
+            Get<DateTimePicker>(form, "m_date").Value = new DateTime(2010, 5, 6);
+            Get<DateTimePicker>(form, "m_time").Value = new DateTime(2000, 1, 1, 7, 8, 9, 500);
+            Click(form, "m_btnSearch");
+            DateTime chosen = new DateTime(2010, 5, 6, 7, 8, 9);
+            Assert.Equal(chosen, File.GetLastWriteTime(a));
+            Assert.Equal(chosen, File.GetLastWriteTime(b));
+            Assert.Equal(OLD, File.GetLastWriteTime(c));
+            Assert.Equal(OLD, File.GetLastWriteTime(skip));
+            Assert.Contains("a.txt", Lines(form));
+            Assert.Contains(Path.Combine("sub", "B.LOG"), Lines(form));
+            Assert.Contains("    " + chosen.ToString("G") + " \t " + OLD.ToString("G"), Lines(form));
+        }
+    }
+
+    [Fact]
+    public void CreatesAMissingIncludedFile() {
+        using (AppForm form = Open(this.m_dir, "new.txt")) {
+            Click(form, "cmdYesterday", "cmdMidnight", "m_btnSearch");
+            string fname = Path.Combine(this.m_dir, "new.txt");
+            Assert.Equal(DateTime.Today.AddDays(-1), File.GetLastWriteTime(fname));
+            Assert.Equal(new string[] { "    Created: " + fname }, Lines(form));
+        }
+    }
+
+    [Fact]
+    public void DateAndTimeButtonsPickTheTime() {
+        using (AppForm form = Open()) {
+            DateTimePicker date = Get<DateTimePicker>(form, "m_date"), time = Get<DateTimePicker>(form, "m_time");
+            Click(form, "cmdTomorrow", "cmdMidnight");
+            Assert.Equal(DateTime.Today.AddDays(1), date.Value.Date);
+            Assert.Equal(TimeSpan.Zero, time.Value.TimeOfDay);
+            Click(form, "cmdYesterday", "cmdNow");
+            Assert.Equal(DateTime.Today.AddDays(-1), date.Value.Date);
+            Assert.InRange(time.Value, DateTime.Now.AddMinutes(-1), DateTime.Now);
+            Click(form, "cmdToday");
+            Assert.Equal(DateTime.Today, date.Value.Date);
+        }
+    }
+
+    [Theory]
+    [InlineData("missing")]
+    [InlineData("")]
+    public void AMissingDirectoryShowsAnErrorAndTouchesNothing(string dir) {
+        string title = null;
+        System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
+        timer.Interval = 200;
+        timer.Tick += delegate {
+            foreach (Form open in new System.Collections.ArrayList(Application.OpenForms)) {
+                if (!(open is AppForm)) {
+                    title = open.Text;
+                    open.Close();
+                }
+            }
+        };
+        using (AppForm form = Open(dir.Length > 0 ? Path.Combine(this.m_dir, dir) : dir, "new.txt")) {
+            timer.Start();
+            Click(form, "m_btnSearch");
+            timer.Stop();
+            Assert.Equal("TouchW", title);
+            Assert.False(File.Exists(Path.Combine(this.m_dir, "new.txt")));
+            Assert.True(Get<Button>(form, "m_btnSearch").Visible);
+        }
+    }
+}
