@@ -145,4 +145,68 @@ public class AppFormTests : IDisposable
             Assert.True(Get<Button>(form, "m_btnSearch").Visible);
         }
     }
+
+    [Fact]
+    public void StopEndsTheTouch() {
+        string[] files = { Old("a.txt"), Old("b.txt"), Old("c.txt") };
+        using (AppForm form = Open(this.m_dir, "*.txt;d.txt")) {
+            // Presses Stop when the engine looks at the file after the first one touched.
+            Get<Label>(form, "m_lblCurrentFile").TextChanged += delegate {
+                if (Lines(form).Length > 0) {
+                    Click(form, "m_btnStop");
+                }
+            };
+            Click(form, "m_btnSearch");
+            Assert.Single(files, fname => File.GetLastWriteTime(fname) != OLD);
+            Assert.False(File.Exists(Path.Combine(this.m_dir, "d.txt")));
+        }
+    }
+
+    [Fact]
+    public void TheChosenCultureFormatsTheTimes() {
+        CultureInfo culture = Thread.CurrentThread.CurrentCulture, uiCulture = Thread.CurrentThread.CurrentUICulture;
+        Old("a.txt");
+        try {
+            using (AppForm form = Open(this.m_dir, "a.txt")) {
+                ComboBox cultures = (ComboBox)Get<Control>(form, "m_selnCulture").Controls[0];
+                cultures.SelectedItem = new CultureInfo("de-DE");
+                Click(form, "m_btnSearch");
+                Assert.Equal("de-DE", Thread.CurrentThread.CurrentUICulture.Name);
+                Assert.EndsWith(" \t 03.02.2001 04:05:06", Lines(form)[1]);
+            }
+        } finally {
+            Thread.CurrentThread.CurrentCulture = culture;
+            Thread.CurrentThread.CurrentUICulture = uiCulture;
+        }
+    }
+
+    [Fact]
+    public void PathFieldsTakeDroppedPaths() {
+        using (AppForm form = Open()) {
+            string[] drops = { "m_baseDirectory", Path.Combine(this.m_dir, "sub", ".."), "m_txtInclude", Path.Combine(this.m_dir, "sub") };
+            for (int i = 0; i < drops.Length; i += 2) {
+                TextBox text = Get<TextBox>(Get<Control>(form, drops[i]), "m_txtPath");
+                DataObject data = new DataObject(DataFormats.FileDrop, new string[] { drops[i + 1] });
+                typeof(Control).GetMethod("OnDragDrop", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(text,
+                    new object[] { new DragEventArgs(data, 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy) });
+            }
+            Assert.Equal(this.m_dir, Get<Control>(form, "m_baseDirectory").Text);
+            Assert.Equal("sub", Get<Control>(form, "m_txtInclude").Text);
+        }
+    }
+
+    [Fact]
+    public void TheCommandLineFillsTheFields() {
+        CmdLineApp app = (CmdLineApp)Activator.CreateInstance(typeof(App), true);
+        string[] fields = null;
+        EventHandler idle = delegate {
+            Form form = Application.OpenForms[0];
+            fields = new string[] { Get<Control>(form, "m_baseDirectory").Text, Get<Control>(form, "m_txtInclude").Text, Get<Control>(form, "m_txtExclude").Text };
+            form.Close();
+        };
+        Application.Idle += idle;
+        Assert.Equal(0, app.Enter(new string[] { this.m_dir, "*.txt", "skip.txt" }));
+        Application.Idle -= idle;
+        Assert.Equal(new string[] { this.m_dir, "*.txt", "skip.txt" }, fields);
+    }
 }
