@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using System.Windows.Forms;
 using Shell.NET.Core.Engines;
 using LR.App;
@@ -13,13 +14,13 @@ namespace Shell.NET.WhereW
     /// </summary>
     public abstract class AppForm : System.Windows.Forms.Form
     {
-        protected System.Windows.Forms.TabControl m_tabHeader;
-        protected System.Windows.Forms.TabPage m_tabMain;
-        protected System.Windows.Forms.TabPage m_tabOptions;
-        protected System.Windows.Forms.Panel m_pnlMainFooter;
-        protected System.Windows.Forms.Panel m_pnlOptionsFooter;
-        protected System.Windows.Forms.Panel m_pnlStartStop;
-        protected System.Windows.Forms.Label m_lblCurrentFile;
+        protected TabControl m_tabHeader;
+        protected TabPage m_tabMain;
+        protected TabPage m_tabOptions;
+        protected Panel m_pnlMainFooter;
+        protected Panel m_pnlOptionsFooter;
+        protected Panel m_pnlStartStop;
+        protected Label m_lblCurrentFile;
         protected PathTextBox m_baseDirectory;
         protected PathTextBox m_txtInclude;
         protected PathTextBox m_txtExclude;
@@ -28,9 +29,9 @@ namespace Shell.NET.WhereW
         protected ActionButton m_btnStop;
         protected CultureSelector m_selnCulture;
         protected WhereEngine m_engine;
-        private System.Windows.Forms.Label m_lblInclude;
-        private System.Windows.Forms.Label m_lblExclude;
-        private System.Windows.Forms.Label m_lblBaseDirectory;
+        private Label m_lblInclude;
+        private Label m_lblExclude;
+        private Label m_lblBaseDirectory;
 
         protected AppForm(AppConfig config, CmdLineApp app) {
             InitializeComponent();
@@ -49,23 +50,23 @@ namespace Shell.NET.WhereW
         }
 
         private void InitializeComponent() {
-            this.m_tabHeader = new System.Windows.Forms.TabControl();
-            this.m_tabMain = new System.Windows.Forms.TabPage();
-            this.m_tabOptions = new System.Windows.Forms.TabPage();
-            this.m_pnlMainFooter = new System.Windows.Forms.Panel();
-            this.m_pnlOptionsFooter = new System.Windows.Forms.Panel();
-            this.m_pnlStartStop = new System.Windows.Forms.Panel();
-            this.m_lblCurrentFile = new System.Windows.Forms.Label();
-            this.m_lblInclude = new System.Windows.Forms.Label();
-            this.m_lblExclude = new System.Windows.Forms.Label();
-            this.m_lblBaseDirectory = new System.Windows.Forms.Label();
-            this.m_baseDirectory = new LR.Windows.Forms.PathTextBox();
-            this.m_txtInclude = new LR.Windows.Forms.PathTextBox();
-            this.m_txtExclude = new LR.Windows.Forms.PathTextBox();
-            this.m_listResults = new LR.Windows.Forms.ResultsList();
-            this.m_btnSearch = new LR.Windows.Forms.Specialized.ActionButton();
-            this.m_btnStop = new LR.Windows.Forms.Specialized.ActionButton();
-            this.m_selnCulture = new LR.Windows.Forms.CultureSelector();
+            this.m_tabHeader = new TabControl();
+            this.m_tabMain = new TabPage();
+            this.m_tabOptions = new TabPage();
+            this.m_pnlMainFooter = new Panel();
+            this.m_pnlOptionsFooter = new Panel();
+            this.m_pnlStartStop = new Panel();
+            this.m_lblCurrentFile = new Label();
+            this.m_lblInclude = new Label();
+            this.m_lblExclude = new Label();
+            this.m_lblBaseDirectory = new Label();
+            this.m_baseDirectory = new PathTextBox();
+            this.m_txtInclude = new PathTextBox();
+            this.m_txtExclude = new PathTextBox();
+            this.m_listResults = new ResultsList();
+            this.m_btnSearch = new ActionButton();
+            this.m_btnStop = new ActionButton();
+            this.m_selnCulture = new CultureSelector();
             this.m_tabHeader.SuspendLayout();
             this.m_tabMain.SuspendLayout();
             this.m_tabOptions.SuspendLayout();
@@ -78,8 +79,8 @@ namespace Shell.NET.WhereW
             // 
             this.m_tabHeader.Controls.Add(this.m_tabMain);
             this.m_tabHeader.Controls.Add(this.m_tabOptions);
-            this.m_tabHeader.Dock = System.Windows.Forms.DockStyle.Top;
-            this.m_tabHeader.Size = new System.Drawing.Size(632, 192);
+            this.m_tabHeader.Dock = DockStyle.Top;
+            this.m_tabHeader.Size = new Size(632, 192);
             this.m_tabHeader.TabIndex = 0;
             // 
             // m_tabMain
@@ -95,75 +96,75 @@ namespace Shell.NET.WhereW
             // 
             // m_lblInclude
             // 
-            this.m_lblInclude.Location = new System.Drawing.Point(8, 10);
-            this.m_lblInclude.Size = new System.Drawing.Size(112, 16);
+            this.m_lblInclude.Location = new Point(8, 10);
+            this.m_lblInclude.Size = new Size(112, 16);
             this.m_lblInclude.Text = "Include:";
             // 
             // m_txtInclude
             // 
-            this.m_txtInclude.Location = new System.Drawing.Point(128, 8);
+            this.m_txtInclude.Location = new Point(128, 8);
             // 
             // m_lblExclude
             // 
-            this.m_lblExclude.Location = new System.Drawing.Point(8, 42);
-            this.m_lblExclude.Size = new System.Drawing.Size(112, 16);
+            this.m_lblExclude.Location = new Point(8, 42);
+            this.m_lblExclude.Size = new Size(112, 16);
             this.m_lblExclude.Text = "Exclude:";
             // 
             // m_txtExclude
             // 
-            this.m_txtExclude.Location = new System.Drawing.Point(128, 40);
+            this.m_txtExclude.Location = new Point(128, 40);
             // 
             // m_lblBaseDirectory
             // 
-            this.m_lblBaseDirectory.Location = new System.Drawing.Point(8, 74);
-            this.m_lblBaseDirectory.Size = new System.Drawing.Size(112, 16);
+            this.m_lblBaseDirectory.Location = new Point(8, 74);
+            this.m_lblBaseDirectory.Size = new Size(112, 16);
             this.m_lblBaseDirectory.Text = "Base directory:";
             // 
             // m_baseDirectory
             // 
-            this.m_baseDirectory.Location = new System.Drawing.Point(128, 72);
+            this.m_baseDirectory.Location = new Point(128, 72);
             this.m_baseDirectory.SelectFolder = true;
             // 
             // m_pnlMainFooter
             // 
             this.m_pnlMainFooter.Controls.Add(this.m_pnlStartStop);
-            this.m_pnlMainFooter.Dock = System.Windows.Forms.DockStyle.Bottom;
+            this.m_pnlMainFooter.Dock = DockStyle.Bottom;
             // 
             // m_pnlStartStop
             // 
             this.m_pnlStartStop.Controls.Add(this.m_btnSearch);
             this.m_pnlStartStop.Controls.Add(this.m_btnStop);
-            this.m_pnlStartStop.Size = new System.Drawing.Size(200, 56);
+            this.m_pnlStartStop.Size = new Size(200, 56);
             // 
             // m_btnSearch
             // 
-            this.m_btnSearch.Click += new System.EventHandler(this.m_btnSearch_Click);
+            this.m_btnSearch.Click += new EventHandler(this.m_btnSearch_Click);
             // 
             // m_btnStop
             // 
             this.m_btnStop.Text = "Stop";
             this.m_btnStop.Visible = false;
-            this.m_btnStop.Click += new System.EventHandler(this.m_btnStop_Click);
+            this.m_btnStop.Click += new EventHandler(this.m_btnStop_Click);
             // 
             // m_tabOptions
             // 
             this.m_tabOptions.Controls.Add(this.m_pnlOptionsFooter);
-            this.m_tabOptions.Size = new System.Drawing.Size(624, 160);
+            this.m_tabOptions.Size = new Size(624, 160);
             this.m_tabOptions.Text = "Options";
             // 
             // m_pnlOptionsFooter
             // 
             this.m_pnlOptionsFooter.Controls.Add(this.m_selnCulture);
-            this.m_pnlOptionsFooter.Dock = System.Windows.Forms.DockStyle.Bottom;
-            this.m_pnlOptionsFooter.Size = new System.Drawing.Size(624, 40);
+            this.m_pnlOptionsFooter.Dock = DockStyle.Bottom;
+            this.m_pnlOptionsFooter.Size = new Size(624, 40);
             // 
             // m_listResults
             // 
-            this.m_listResults.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.m_listResults.Dock = DockStyle.Fill;
             // 
             // m_lblCurrentFile
             // 
-            this.m_lblCurrentFile.Dock = System.Windows.Forms.DockStyle.Bottom;
+            this.m_lblCurrentFile.Dock = DockStyle.Bottom;
             // 
             // AppForm
             // 
@@ -186,7 +187,7 @@ namespace Shell.NET.WhereW
             Application.DoEvents();
         }
 
-        private void m_btnSearch_Click(object sender, System.EventArgs e) {
+        private void m_btnSearch_Click(object sender, EventArgs e) {
             this.m_btnSearch.Visible = false;
             this.m_btnStop.Visible = true;
             try {
@@ -199,7 +200,7 @@ namespace Shell.NET.WhereW
             }
         }
 
-        private void m_btnStop_Click(object sender, System.EventArgs e) {
+        private void m_btnStop_Click(object sender, EventArgs e) {
             this.m_engine.Stop();
         }
     }

@@ -12,9 +12,6 @@ namespace LR.Windows.Forms.Specialized
     public class ActionButton : System.Windows.Forms.Button
     {
         private Icon m_icon;
-        private Color[] m_normal = { SystemColors.Control, SystemColors.ControlDark, SystemColors.ControlText };
-        private Color[] m_hover = { SystemColors.Control, SystemColors.ControlDark, SystemColors.ControlText };
-        private bool m_over;
 
         public ActionButton() {
             this.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
@@ -25,52 +22,36 @@ namespace LR.Windows.Forms.Specialized
             set { this.m_icon = value; this.Invalidate(); }
         }
 
-        public Color NormalBackColor {
-            get { return this.m_normal[0]; }
-            set { this.m_normal[0] = value; this.ApplyColors(); }
+        public Color NormalBackColor { get; set; }
+
+        public Color NormalBorderColor { get; set; }
+
+        public Color NormalForeColor { get; set; }
+
+        public Color HoverBackColor { get; set; }
+
+        public Color HoverBorderColor { get; set; }
+
+        public Color HoverForeColor { get; set; }
+
+        private void ApplyColors(bool hover) {
+            this.BackColor = hover ? this.HoverBackColor : this.NormalBackColor;
+            this.FlatAppearance.BorderColor = hover ? this.HoverBorderColor : this.NormalBorderColor;
+            this.ForeColor = hover ? this.HoverForeColor : this.NormalForeColor;
         }
 
-        public Color NormalBorderColor {
-            get { return this.m_normal[1]; }
-            set { this.m_normal[1] = value; this.ApplyColors(); }
-        }
-
-        public Color NormalForeColor {
-            get { return this.m_normal[2]; }
-            set { this.m_normal[2] = value; this.ApplyColors(); }
-        }
-
-        public Color HoverBackColor {
-            get { return this.m_hover[0]; }
-            set { this.m_hover[0] = value; this.ApplyColors(); }
-        }
-
-        public Color HoverBorderColor {
-            get { return this.m_hover[1]; }
-            set { this.m_hover[1] = value; this.ApplyColors(); }
-        }
-
-        public Color HoverForeColor {
-            get { return this.m_hover[2]; }
-            set { this.m_hover[2] = value; this.ApplyColors(); }
-        }
-
-        private void ApplyColors() {
-            Color[] colors = this.m_over ? this.m_hover : this.m_normal;
-            this.BackColor = colors[0];
-            this.FlatAppearance.BorderColor = colors[1];
-            this.ForeColor = colors[2];
+        protected override void OnCreateControl() {
+            base.OnCreateControl();
+            this.ApplyColors(false);
         }
 
         protected override void OnMouseEnter(EventArgs e) {
-            this.m_over = true;
-            this.ApplyColors();
+            this.ApplyColors(true);
             base.OnMouseEnter(e);
         }
 
         protected override void OnMouseLeave(EventArgs e) {
-            this.m_over = false;
-            this.ApplyColors();
+            this.ApplyColors(false);
             base.OnMouseLeave(e);
         }
 

@@ -24,7 +24,7 @@ namespace LR.Windows.Forms
     /// A list of results: a line for each file, relative to BaseDirectory, with indented lines
     /// under it.
     /// </summary>
-    public class ResultsList : System.Windows.Forms.ListBox
+    public class ResultsList : ListBox
     {
         public bool ShowFilename { get; set; }
 
@@ -51,21 +51,22 @@ namespace LR.Windows.Forms
     /// one chosen with the button: the full path of a folder when SelectFolder is set, else the
     /// file's name.
     /// </summary>
-    public class PathTextBox : System.Windows.Forms.UserControl
+    public class PathTextBox : UserControl
     {
-        private System.Windows.Forms.TextBox m_txtPath = new System.Windows.Forms.TextBox();
-        private System.Windows.Forms.Button m_btnSelect = new System.Windows.Forms.Button();
-        private System.Windows.Forms.ToolTip m_tooltip = new System.Windows.Forms.ToolTip();
+        private TextBox m_txtPath = new TextBox();
+        private Button m_btnSelect = new Button();
+        private ToolTip m_tooltip = new ToolTip();
 
         public PathTextBox() {
             this.m_txtPath.AllowDrop = true;
-            this.m_txtPath.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.m_txtPath.DragEnter += new System.Windows.Forms.DragEventHandler(this.m_txtPath_DragEnter);
-            this.m_txtPath.DragDrop += new System.Windows.Forms.DragEventHandler(this.m_txtPath_DragDrop);
-            this.m_btnSelect.Dock = System.Windows.Forms.DockStyle.Right;
+            this.m_txtPath.Dock = DockStyle.Fill;
+            this.m_txtPath.DragEnter += new DragEventHandler(this.m_txtPath_DragEnter);
+            this.m_txtPath.DragDrop += new DragEventHandler(this.m_txtPath_DragDrop);
+            this.m_btnSelect.Dock = DockStyle.Right;
             this.m_btnSelect.Text = "...";
+            this.m_btnSelect.Font = new System.Drawing.Font(this.Font.FontFamily, 6);
             this.m_btnSelect.Width = 24;
-            this.m_btnSelect.Click += new System.EventHandler(this.m_btnSelect_Click);
+            this.m_btnSelect.Click += new EventHandler(this.m_btnSelect_Click);
             this.Controls.Add(this.m_txtPath);
             this.Controls.Add(this.m_btnSelect);
         }
@@ -89,7 +90,7 @@ namespace LR.Windows.Forms
             this.Text = this.SelectFolder ? Path.GetFullPath(path) : Path.GetFileName(path);
         }
 
-        private void m_btnSelect_Click(object sender, System.EventArgs e) {
+        private void m_btnSelect_Click(object sender, EventArgs e) {
             if (this.SelectFolder) {
                 FolderBrowserDialog dlg = new FolderBrowserDialog();
                 dlg.SelectedPath = this.Text;
@@ -120,23 +121,23 @@ namespace LR.Windows.Forms
     /// A list of the specific cultures, on the current one; with AutoSet, the chosen one becomes
     /// the current thread's culture and UI culture.
     /// </summary>
-    public class CultureSelector : System.Windows.Forms.UserControl
+    public class CultureSelector : UserControl
     {
-        private System.Windows.Forms.ComboBox m_cboCulture = new System.Windows.Forms.ComboBox();
+        private ComboBox m_cboCulture = new ComboBox();
 
         public CultureSelector() {
-            this.m_cboCulture.Dock = System.Windows.Forms.DockStyle.Top;
-            this.m_cboCulture.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.m_cboCulture.Dock = DockStyle.Top;
+            this.m_cboCulture.DropDownStyle = ComboBoxStyle.DropDownList;
             this.m_cboCulture.Sorted = true;
             this.m_cboCulture.Items.AddRange(CultureInfo.GetCultures(CultureTypes.SpecificCultures));
             this.m_cboCulture.SelectedItem = CultureInfo.CurrentCulture;
-            this.m_cboCulture.SelectedIndexChanged += new System.EventHandler(this.m_cboCulture_SelectedIndexChanged);
+            this.m_cboCulture.SelectedIndexChanged += new EventHandler(this.m_cboCulture_SelectedIndexChanged);
             this.Controls.Add(this.m_cboCulture);
         }
 
         public bool AutoSet { get; set; }
 
-        private void m_cboCulture_SelectedIndexChanged(object sender, System.EventArgs e) {
+        private void m_cboCulture_SelectedIndexChanged(object sender, EventArgs e) {
             CultureInfo culture = (CultureInfo)this.m_cboCulture.SelectedItem;
             if (this.AutoSet && culture != null) {
                 Thread.CurrentThread.CurrentCulture = culture;
