@@ -67,6 +67,7 @@ namespace LR.Windows.Forms
             this.m_btnSelect.Font = new System.Drawing.Font(this.Font.FontFamily, 6);
             this.m_btnSelect.Width = 24;
             this.m_btnSelect.Click += new EventHandler(this.m_btnSelect_Click);
+            this.m_tooltip.ShowAlways = true;
             this.Controls.Add(this.m_txtPath);
             this.Controls.Add(this.m_btnSelect);
         }
