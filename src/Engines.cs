@@ -41,8 +41,8 @@ namespace Shell.NET.Core.Engines
             return patterns;
         }
 
-        protected static bool Matches(StringCollection entries, string name) {
-            foreach (string pattern in Patterns(entries)) {
+        protected static bool Matches(List<string> patterns, string name) {
+            foreach (string pattern in patterns) {
                 string regex = "^" + Regex.Escape(pattern).Replace(@"\*", ".*").Replace(@"\?", ".") + "$";
                 if (Regex.IsMatch(name, regex, RegexOptions.IgnoreCase)) {
                     return true;
@@ -58,6 +58,7 @@ namespace Shell.NET.Core.Engines
             if (!Directory.Exists(this.BaseDirectory)) {
                 throw new DirectoryNotFoundException("Base directory not found: '" + this.BaseDirectory + "'");
             }
+            List<string> includes = Patterns(this.Includes), excludes = Patterns(this.Excludes);
             foreach (string fname in Directory.GetFiles(Path.GetFullPath(this.BaseDirectory), "*", SearchOption.AllDirectories)) {
                 if (this.OnFileScanned != null) {
                     this.OnFileScanned(fname);
@@ -66,7 +67,7 @@ namespace Shell.NET.Core.Engines
                     yield break;
                 }
                 string name = Path.GetFileName(fname);
-                if (Matches(this.Includes, name) && !Matches(this.Excludes, name)) {
+                if (Matches(includes, name) && !Matches(excludes, name)) {
                     yield return fname;
                 }
             }
@@ -97,9 +98,10 @@ namespace Shell.NET.Core.Engines
                     this.OnFileTouched(fname, from, this.OptRefdate);
                 }
             }
+            List<string> excludes = Patterns(this.Excludes);
             foreach (string name in Patterns(this.Includes)) {
                 string fname = Path.Combine(Path.GetFullPath(this.BaseDirectory), name);
-                if (this.m_stopped || name.IndexOfAny(new char[] { '*', '?' }) >= 0 || File.Exists(fname) || Matches(this.Excludes, name)) {
+                if (this.m_stopped || name.IndexOfAny(new char[] { '*', '?' }) >= 0 || File.Exists(fname) || Matches(excludes, name)) {
                     continue;
                 }
                 File.Create(fname).Close();
